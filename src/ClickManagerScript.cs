@@ -134,6 +134,8 @@ public class ClickManagerScript : MonoBehaviour {
 			bg.spriteName = "sound_button";
 			StartSound();
 		}
+		
+		Invoke("awaitForLoadingScreen",2);
 	}
 		
 	void OnApplicationPause(bool pause)

@@ -1,0 +1,5 @@
+public enum GameState {
+	GameMenu,
+	GameRunning,
+	GamePaused
+}

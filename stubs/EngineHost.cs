@@ -28,7 +28,7 @@ namespace UnityEngine
 			}
 		}
 
-		public const float FrameTime = 0.02f;
+		public const float FrameTime = 1f / 64;
 		public static readonly List<GameObject> Objects = new List<GameObject>();
 		public static bool HasQuit;
 		internal static readonly List<Timer> timers = new List<Timer>();
@@ -77,7 +77,7 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (float t = 0; t < seconds - FrameTime / 2 && !HasQuit; t += FrameTime)
+			for (int frames = (int)Math.Round(seconds / FrameTime); frames > 0 && !HasQuit; frames--)
 			{
 				Frame();
 			}

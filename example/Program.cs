@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -63,7 +62,7 @@ public static class Program
 	{
 		float number;
 		object value = float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : arg;
-		GameObject target = EngineHost.Objects.FirstOrDefault(o => o.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.Name == name)));
+		GameObject target = EngineHost.Receiver(name);
 		if (target == null)
 		{
 			Console.WriteLine("No script has " + name);

@@ -67,6 +67,14 @@ namespace UnityEngine
 			Input.held.Add(name);
 		}
 
+		/// <summary>
+		/// The first object with a script that has the method, or null.
+		/// </summary>
+		public static GameObject Receiver(string method)
+		{
+			return Objects.FirstOrDefault(o => o.components.OfType<MonoBehaviour>().Any(s => s.Method(method) != null));
+		}
+
 		public static void Background(bool pause)
 		{
 			foreach (GameObject o in Objects.ToList())

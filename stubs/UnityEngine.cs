@@ -53,18 +53,23 @@ namespace UnityEngine
 			return (Component[])result;
 		}
 
-		internal bool Call(string method, params object[] args)
+		internal MethodInfo Method(string name)
 		{
 			for (Type t = GetType(); t != null; t = t.BaseType)
 			{
-				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(i => i.Name == method);
+				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(i => i.Name == name);
 				if (m != null)
 				{
-					m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
-					return true;
+					return m;
 				}
 			}
-			return false;
+			return null;
+		}
+
+		internal void Call(string method, params object[] args)
+		{
+			MethodInfo m = Method(method);
+			m?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
 		}
 	}
 
@@ -125,11 +130,6 @@ namespace UnityEngine
 			return components.OfType<T>().FirstOrDefault();
 		}
 
-		public T[] GetComponents<T>() where T : Component
-		{
-			return components.OfType<T>().ToArray();
-		}
-
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T component = new T();
@@ -182,8 +182,7 @@ namespace UnityEngine
 
 		public void StartCoroutine(string methodName)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			EngineHost.Timer routine = new EngineHost.Timer { owner = this, routine = (IEnumerator)m.Invoke(this, null) };
+			EngineHost.Timer routine = new EngineHost.Timer { owner = this, routine = (IEnumerator)Method(methodName).Invoke(this, null) };
 			EngineHost.timers.Add(routine);
 			routine.Step();
 		}

@@ -32,6 +32,13 @@ public static class TempleRun
 		return component;
 	}
 
+	static GameObject Label(string name, GameObject parent, string text)
+	{
+		UILabel label = Add<UILabel>(name, parent, false);
+		label.text = text;
+		return label.gameObject;
+	}
+
 	static GameObject Button(string name, GameObject parent, string sprite, bool active = true)
 	{
 		GameObject button = Add(name, parent, active);
@@ -85,15 +92,12 @@ public static class TempleRun
 		character.mainCharacter = Add("MainCharacter", me, false);
 		character.chinessCharacter = Add("ChinessCharacter", me, false);
 		character.girlCharacter = Add("GirlCharacter", me, false);
-		character.mainCharacterName = Add<UILabel>("MainCharacterName", me, false).gameObject;
-		character.chinessCharacterName = Add<UILabel>("ChinessCharacterName", me, false).gameObject;
-		character.girlCharacterName = Add<UILabel>("GirlCharacterName", me, false).gameObject;
+		character.mainCharacterName = Label("MainCharacterName", me, "Panda");
+		character.chinessCharacterName = Label("ChinessCharacterName", me, "Chiness");
+		character.girlCharacterName = Label("GirlCharacterName", me, "Girl");
 		character.mainUnselected = Sprite("MainButton", me, "unselected_bnt", false);
 		character.chinessUnselected = Sprite("ChinessButton", me, "unselected_bnt", false);
 		character.girlUnselected = Sprite("GirlButton", me, "unselected_bnt", false);
-		character.mainCharacterName.GetComponent<UILabel>().text = "Panda";
-		character.chinessCharacterName.GetComponent<UILabel>().text = "Chiness";
-		character.girlCharacterName.GetComponent<UILabel>().text = "Girl";
 
 		GameObject mission = click.MissionHUD = Add("MissionHUD", null, false);
 		MissionScript missionScript = mission.AddComponent<MissionScript>();

@@ -77,9 +77,14 @@ namespace UnityEngine
 
 		public static void Background(bool pause)
 		{
+			Broadcast("OnApplicationPause", pause);
+		}
+
+		internal static void Broadcast(string method, object value = null)
+		{
 			foreach (GameObject o in Objects.ToList())
 			{
-				o.SendMessage("OnApplicationPause", pause);
+				o.SendMessage(method, value);
 			}
 		}
 

@@ -275,10 +275,7 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			foreach (GameObject o in EngineHost.Objects.ToList())
-			{
-				o.SendMessage("OnApplicationQuit");
-			}
+			EngineHost.Broadcast("OnApplicationQuit");
 			Console.WriteLine("Application.Quit");
 			EngineHost.HasQuit = true;
 		}

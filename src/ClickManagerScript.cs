@@ -77,14 +77,14 @@ public class ClickManagerScript : MonoBehaviour {
 		
 		// The date string compares as plain text, so the bonus is given at most once per calendar
 		// day, and on the first run, since the stored string is then empty.
-		string s = DateTime.Now.ToString ("MM/dd/yyyy");
-		if(!PlayerPrefs.GetString("Todaydate").Equals(s.ToString ()))
+		string today = DateTime.Now.ToString ("MM/dd/yyyy");
+		if(!PlayerPrefs.GetString("Todaydate").Equals(today))
 		{
 			scoreScript.SaveCoins(500);
 			DailyToken("500  Coins  Added");
 			// The date is stored after the coins, so a crash in between grants the bonus again on
 			// the next start.
-			PlayerPrefs.SetString("Todaydate",s.ToString ());
+			PlayerPrefs.SetString("Todaydate",today);
 		}
 		
 		// Sound Begin

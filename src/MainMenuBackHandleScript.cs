@@ -55,16 +55,12 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("rateapp")%2==0&&PlayerPrefs.GetInt("rateapp")!=0&&!PlayerPrefs.GetString("ratequit").Equals("yes")&&backValue==true)
 			{
 				backValue = false;
-				int rate = PlayerPrefs.GetInt("rateapp");
-				rate = rate +1;
-				PlayerPrefs.SetInt("rateapp",rate);
+				PlayerPrefs.SetInt("rateapp",PlayerPrefs.GetInt("rateapp")+1);
 				RateDialogBox.SetActiveRecursively(true);
 			}
 			else if(backValue==true)
 			{
-				int count = PlayerPrefs.GetInt("rateapp");
-				count = count +1;
-				PlayerPrefs.SetInt("rateapp",count);
+				PlayerPrefs.SetInt("rateapp",PlayerPrefs.GetInt("rateapp")+1);
 				
 				backValue = false;
 				clickManager.mNerdFlurry.EndSession();

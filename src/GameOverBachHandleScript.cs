@@ -1,12 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Keeps no state and reacts to no event.
+/// </summary>
 public class GameOverBachHandleScript : MonoBehaviour {
 	
-	/// <summary>
-	/// Keeps no state and reacts to no event.
-	/// </summary>
-	public GameOverBachHandleScript(){}
-
 	// Use this for initialization
 	void Awake () {
 		

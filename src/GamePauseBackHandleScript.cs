@@ -10,8 +10,6 @@ public class GamePauseBackHandleScript : MonoBehaviour {
 	 public GameObject SoundBtn;
 	private UISlicedSprite bg;
 	
-	public GamePauseBackHandleScript(){}
-	
 	// Use this for initialization
 	void Start () {
 		

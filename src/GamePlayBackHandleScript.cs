@@ -5,7 +5,6 @@ public class GamePlayBackHandleScript : MonoBehaviour {
 	public ClickManagerScript clickManager;
 	
 	public float pauseTimeValue;
-	public GamePlayBackHandleScript(){}
 	
 	// Use this for initialization
 	void Awake () {
